@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -131,6 +132,16 @@ public class CreditsCast : CreditsPage
     /// value of at least _roles.Length works.
     /// </summary>
     private int _rolesIndex = 10000;
+
+    /// <summary>
+    /// Lists the players one a line beside their titles; with scores, the highest score first.
+    /// </summary>
+    public void UpdateDisplay(List<LeaderboardEntry> entries, bool displayingScores)
+    {
+        var players = displayingScores ? entries.OrderByDescending(e => e.score).ToList() : entries;
+        _namesText.text = string.Join("\n", players.Select(e => e.name));
+        _rolesText.text = string.Join("\n", GenerateTitles(entries.Count, displayingScores));
+    }
 
     protected override void StoreText()
     {

@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+/// <summary>
+/// Builds in code what the game's scene holds: named objects, their children and the inspector's
+/// fields, set while the objects are inactive so that they are in place before Awake.
+/// </summary>
+public static class Scene
+{
+    private static readonly List<GameObject> _roots = new List<GameObject>();
+
+    public static void Build()
+    {
+        Engine.Reset();
+        _roots.Clear();
+        BuildAlert();
+        BuildTheaterOverlay();
+        BuildInlineSfx();
+        BuildFilmGrainCamera("FilmGrainCamera", true);
+        BuildFilmGrainCamera("FilmGrainCamera2", false);
+        BuildAudio();
+        BuildPause();
+        foreach (var root in _roots)
+            root.SetActive(true);
+    }
+
+    private static void BuildAlert()
+    {
+        var alert = Root("Alert");
+        var alertUi = alert.AddComponent<AlertUi>();
+        var ui = Child(alert, "Ui");
+        var overlay = Add<Image>(Child(ui, "Overlay"), new { color = new Color(0f, 0f, 0f, 0f) });
+        var panel = Child(ui, "Panel");
+        var confirm = Add<MenuButtonGroup>(Child(panel, "ConfirmGroup"));
+        Button<MenuButton>(confirm.gameObject, "Ok", "ОК", alertUi.Confirmed);
+        var yesNo = Add<MenuButtonGroup>(Child(panel, "YesNoGroup"));
+        Button<MenuButton>(yesNo.gameObject, "Yes", "ДА", alertUi.YesButtonClicked);
+        Button<MenuButton>(yesNo.gameObject, "No", "НЕТ", alertUi.NoButtonClicked);
+        Set(alertUi, new
+        {
+            _ui = ui,
+            _overlay = overlay,
+            _alert = (RectTransform)panel.transform,
+            _headerText = Text(panel, "Header"),
+            _alertText = Text(panel, "Body"),
+            _confirmButtonGroup = confirm,
+            _yesNoButtonGroup = yesNo
+        });
+    }
+
+    private static void BuildTheaterOverlay()
+    {
+        var overlay = Root("TheaterOverlay");
+        Add<TheaterVideoOverlay>(overlay, new { _bars = Add<Image>(Child(overlay, "Bars")).gameObject });
+    }
+
+    // A blank clip in every clip field, two in each array.
+    private static void BuildInlineSfx()
+    {
+        var sfx = Add<InlineSfxV2>(Root("InlineSfx"));
+        foreach (var field in typeof(InlineSfxV2).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.IsDefined(typeof(SerializeField))))
+            field.SetValue(sfx, field.FieldType.IsArray ? new[] { Clip(field.Name + "1", 1f), Clip(field.Name + "2", 1f) } : (object)Clip(field.Name, 1f));
+    }
+
+    // The second copy starts inactive; switching it on shows that it removes itself.
+    private static void BuildFilmGrainCamera(string name, bool active)
+    {
+        var camera = Root(name, active);
+        Add<FilmGrainBgVideo>(camera, new { _camera = Add<Camera>(camera) });
+    }
+
+    private static void BuildAudio()
+    {
+        var audio = Root("Audio");
+        Add<AudioManager>(audio, new
+        {
+            _uiSfxSource = Add<AudioSource>(Child(audio, "UiSfx")),
+            _voiceOverSource = Add<AudioSource>(Child(audio, "VoiceOver")),
+            _stingSource = Add<AudioSource>(Child(audio, "Sting")),
+            _sfxMixerGroup = new AudioMixerGroup { name = "Sfx" },
+            _menuSelect = Clip("MenuSelect", 0.2f),
+            _countdownBeepHigh = Clip("CountdownBeepHigh", 0.5f),
+            _creditScroll = Clip("CreditScroll", 2f),
+            _newGameSamePlayers = Clip("NewGameSamePlayers", 3f),
+            _roundSting = Clip("RoundSting", 2f),
+            _instructions = Clip("Instructions", 12f)
+        });
+    }
+
+    private static void BuildPause()
+    {
+        var pauseMenu = Root("PauseMenu", false);
+        Add<LocalPlayWebPauseGame>(Root("Pause"), new { _pauseMenu = pauseMenu });
+    }
+
+    private static GameObject Root(string name, bool active = true)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        if (active)
+            _roots.Add(go);
+        return go;
+    }
+
+    private static GameObject Child(GameObject parent, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        return go;
+    }
+
+    private static T Add<T>(GameObject go, object fields = null) where T : Component
+    {
+        var component = go.AddComponent<T>();
+        Set(component, fields);
+        return component;
+    }
+
+    private static TMP_Text Text(GameObject parent, string name, string text = "")
+    {
+        return Add<TMP_Text>(Child(parent, name), new { text });
+    }
+
+    // A button whose label is on its own object; toggles and option lists show their value in a
+    // child.
+    private static T Button<T>(GameObject parent, string name, string label, Action onClick = null) where T : MenuButton
+    {
+        var go = Child(parent, name);
+        return Add<T>(go, new { _text = Add<TMP_Text>(go, new { text = label }), _onClick = onClick, _valueText = typeof(T) == typeof(MenuButton) ? null : Text(go, "Value") });
+    }
+
+    private static AudioClip Clip(string name, float seconds)
+    {
+        return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
+    }
+
+    /// <summary>
+    /// Sets the target's fields or properties, in it or its bases, from the named values.
+    /// </summary>
+    public static void Set(object target, object values)
+    {
+        if (values == null)
+            return;
+        foreach (var value in values.GetType().GetProperties())
+        {
+            var field = Field(target.GetType(), value.Name);
+            if (field != null)
+                field.SetValue(target, value.GetValue(values));
+            else if (value.GetValue(values) != null)
+                target.GetType().GetProperty(value.Name).SetValue(target, value.GetValue(values));
+        }
+    }
+
+    public static FieldInfo Field(Type type, string name)
+    {
+        for (; type != null; type = type.BaseType)
+        {
+            var field = type.GetField(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (field != null)
+                return field;
+        }
+        return null;
+    }
+}

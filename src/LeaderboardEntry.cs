@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class LeaderboardEntry
+{
+    public string name;
+    public int score;
+}
