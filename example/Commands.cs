@@ -40,7 +40,7 @@ public class Commands
                 Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
             else if (words[0] == "show")
             {
-                Console.WriteLine($"(time {Time.time:0.###} s, timeScale {Time.timeScale})");
+                Console.WriteLine($"(time {Time.unscaledTime:0.###} s, timeScale {Time.timeScale})");
                 Show(Find(words[1]), 0);
             }
             else if (words.Count < 2)
@@ -243,6 +243,8 @@ public class Commands
                 line.Append(" input \"" + input.text + "\"");
             if (c is Graphic graphic && graphic.color.a < 1f)
                 line.Append($" alpha {graphic.color.a:0.###}");
+            if (c is TMP_Text label && (label.color.r, label.color.g, label.color.b) != (1f, 1f, 1f))
+                line.Append(" color " + label.color);
             if (c is RawImage image && image.texture is RenderTexture texture)
                 line.Append($" texture {texture.name} " + (texture.drawnFrame < 0 ? "clear" : "frame " + texture.drawnFrame));
             if (c is Behaviour behaviour && !behaviour.enabled)

@@ -14,6 +14,7 @@ using UnityEngine.UI;
 public static class Scene
 {
     private static readonly List<GameObject> _roots = new List<GameObject>();
+    private static OptionsMenu _options;
 
     public static void Build()
     {
@@ -25,6 +26,7 @@ public static class Scene
         BuildFilmGrainCamera("FilmGrainCamera", true);
         BuildFilmGrainCamera("FilmGrainCamera2", false);
         BuildAudio();
+        BuildOptions();
         BuildPause();
         foreach (var root in _roots)
             root.SetActive(true);
@@ -96,7 +98,108 @@ public static class Scene
     private static void BuildPause()
     {
         var pauseMenu = Root("PauseMenu", false);
+        TopLevel(pauseMenu, true);
         Add<LocalPlayWebPauseGame>(Root("Pause"), new { _pauseMenu = pauseMenu });
+    }
+
+    // The options menu with its pages; the top level is the one open at first.
+    private static void BuildOptions()
+    {
+        var options = Root("Options");
+        _options = options.AddComponent<OptionsMenu>();
+        TopLevel(options, false);
+
+        var gameplay = Page(options, "Gameplay", "Настройки игры");
+        Add<OptionsMenuGameplay>(gameplay, new
+        {
+            _headerText = gameplay.GetComponentInChildren<TMP_Text>(true),
+            _roundLength = Button<MenuOptionMultiSelect>(gameplay, "Rounds", "Раунды"),
+            _dubInputTime = Button<MenuOptionMultiSelect>(gameplay, "DubTime", "Время на озвучку"),
+            _voteTime = Button<MenuOptionMultiSelect>(gameplay, "VoteTime", "Время на голосование"),
+            _badWordFilterToggle = Button<MenuOptionMultiSelect>(gameplay, "BadWordFilter", "Фильтр слов"),
+            _negativeAnnouncerVo = Button<MenuButtonToggle>(gameplay, "NegativeVo", "Злой ведущий"),
+            _repeatClip = Button<MenuButtonToggle>(gameplay, "RepeatClip", "Повтор клипа"),
+            _delayBetweenPlayback = Button<MenuButtonToggle>(gameplay, "Delay", "Пауза между озвучками"),
+            _rankedVoting = Button<MenuButtonToggle>(gameplay, "RankedVoting", "Голосование по местам"),
+            _progressiveScoring = Button<MenuButtonToggle>(gameplay, "ProgressiveScoring", "Растущие очки")
+        });
+        Button<MenuButton>(gameplay, "Back", "Назад", Open("TopLevel"));
+
+        var loadout = Page(options, "Loadout", "Новая игра");
+        var loadoutMenu = Add<OptionsMenuLoadout>(loadout, new
+        {
+            _headerText = loadout.GetComponentInChildren<TMP_Text>(true),
+            _roundLength = Button<MenuOptionMultiSelect>(loadout, "Rounds", "Раунды"),
+            _dubInputTime = Button<MenuOptionMultiSelect>(loadout, "DubTime", "Время на озвучку"),
+            _voteTime = Button<MenuOptionMultiSelect>(loadout, "VoteTime", "Время на голосование"),
+            _selectClipPacksRect = Button<MenuButton>(loadout, "SelectClipPacks", "Наборы клипов").transform,
+            _moreOptionsRect = Button<MenuButton>(loadout, "MoreOptions", "Другие настройки").transform,
+            _backRect = Button<MenuButton>(loadout, "Back", "Назад", Open("TopLevel")).transform
+        });
+        Button<MenuButton>(loadout, "StartGame", "Начать игру", loadoutMenu.StartGame);
+
+        var streaming = Page(options, "Streaming", "Стрим");
+        var twitchModal = Modal<TwitchIntegrationModal>(options, "TwitchModal");
+        Set(twitchModal, new { _channelInput = Add<TMP_InputField>(Child(twitchModal.gameObject, "Channel")) });
+        Add<OptionsMenuStreaming>(streaming, new
+        {
+            _headerText = streaming.GetComponentInChildren<TMP_Text>(true),
+            _startFromAppOnlyToggle = Button<MenuButtonToggle>(streaming, "StartFromAppOnly", "Запуск только из приложения"),
+            _hideRoomCodeToggle = Button<MenuButtonToggle>(streaming, "HideRoomCode", "Скрыть код комнаты"),
+            _allowAudience = Button<MenuButtonToggle>(streaming, "AllowAudience", "Зрители"),
+            _kickInactiveAudience = Button<MenuButtonToggle>(streaming, "KickInactive", "Выгонять неактивных зрителей"),
+            _requireTwitchLogin = Button<MenuButtonToggle>(streaming, "RequireTwitchLogin", "Вход через Twitch"),
+            _twitchAudienceIntegration = Button<MenuButtonToggle>(streaming, "TwitchIntegration", "Интеграция с Twitch"),
+            _twitchPicksNextClip = Button<MenuButtonToggle>(streaming, "TwitchPicksNextClip", "Twitch выбирает клип"),
+            _moderation = Button<MenuButtonToggle>(streaming, "Moderation", "Модерация"),
+            _backRect = (RectTransform)Button<MenuButton>(streaming, "Back", "Назад", Open("TopLevel")).transform,
+            _twitchIntegrationModal = twitchModal,
+            _moderationModal = Modal<ModerationModal>(options, "ModerationModal"),
+            _optionsMenu = _options
+        });
+    }
+
+    // The pause menu's copy greys out what cannot change mid-game; its buttons still point at the
+    // options menu's pages.
+    private static void TopLevel(GameObject parent, bool isPauseMenu)
+    {
+        var page = Page(parent, "TopLevel", "Настройки", true);
+        Add<OptionsMenuTopLevel>(page, new
+        {
+            _headerText = page.GetComponentInChildren<TMP_Text>(true),
+            _disabledColor = Color.grey,
+            _isPauseMenu = isPauseMenu,
+            _gameSettingsButton = Button<MenuButton>(page, "GameSettings", "Настройки игры", Open("Gameplay")),
+            _streamingSettingsButton = Button<MenuButton>(page, "Streaming", "Стрим", Open("Streaming")),
+            _steamWorkshopButton = Button<MenuButton>(page, "Workshop", "Мастерская Steam", Open("SelectClipPacks")),
+            _audioButton = Button<MenuButton>(page, "Audio", "Звук").transform,
+            _videoButton = Button<MenuButton>(page, "Video", "Видео").transform,
+            _backButton = Button<MenuButton>(page, "Back", "Назад").transform
+        });
+    }
+
+    private static GameObject Page(GameObject parent, string name, string header, bool active = false)
+    {
+        var page = Child(parent, name);
+        page.SetActive(active);
+        page.AddComponent<MenuButtonGroup>();
+        Text(page, "Header", header);
+        return page;
+    }
+
+    private static T Modal<T>(GameObject parent, string name) where T : ModerationModal
+    {
+        var go = Child(parent, name);
+        go.SetActive(false);
+        var modal = go.AddComponent<T>();
+        Button<MenuButton>(go, "Close", "Закрыть", modal.Close);
+        return modal;
+    }
+
+    // What a button that opens an options page runs.
+    private static Action Open(string page)
+    {
+        return () => _options.OpenMenu(Commands.Find("Options/" + page).GetComponent<OptionsSubMenu>());
     }
 
     private static GameObject Root(string name, bool active = true)
