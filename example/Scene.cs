@@ -28,6 +28,8 @@ public static class Scene
         BuildAudio();
         BuildOptions();
         BuildPause();
+        // Inactive: set its text, then switch it on.
+        Add<CensorshipTest>(Root("Censorship", false));
         foreach (var root in _roots)
             root.SetActive(true);
     }
