@@ -134,7 +134,7 @@ public static class Scene
             _roundLength = Button<MenuOptionMultiSelect>(loadout, "Rounds", "Раунды"),
             _dubInputTime = Button<MenuOptionMultiSelect>(loadout, "DubTime", "Время на озвучку"),
             _voteTime = Button<MenuOptionMultiSelect>(loadout, "VoteTime", "Время на голосование"),
-            _selectClipPacksRect = Button<MenuButton>(loadout, "SelectClipPacks", "Наборы клипов").transform,
+            _selectClipPacksRect = Button<MenuButton>(loadout, "SelectClipPacks", "Наборы клипов", Open("SelectClipPacks")).transform,
             _moreOptionsRect = Button<MenuButton>(loadout, "MoreOptions", "Другие настройки").transform,
             _backRect = Button<MenuButton>(loadout, "Back", "Назад", Open("TopLevel")).transform
         });
@@ -159,6 +159,46 @@ public static class Scene
             _moderationModal = Modal<ModerationModal>(options, "ModerationModal"),
             _optionsMenu = _options
         });
+
+        Add<SteamWorkshopManager>(Root("SteamWorkshop"));
+        var select = Page(options, "SelectClipPacks", "Наборы клипов");
+        var selectMenu = select.AddComponent<OptionsMenuSelectClipPacks>();
+        Set(selectMenu, PackPage(select, selectMenu.NextPage, "Мастерская Steam"));
+        var updateList = Page(options, "UpdateClipPackList", "Мои наборы клипов");
+        var updateListMenu = updateList.AddComponent<OptionsMenuUpdateClipPackList>();
+        Set(updateListMenu, PackPage(updateList, updateListMenu.NextPage, null));
+
+        var update = Page(options, "UpdateClipPack", "Обновить набор клипов");
+        var updateMenu = update.AddComponent<OptionsMenuUpdateClipPack>();
+        Set(updateMenu, new
+        {
+            _headerText = update.GetComponentInChildren<TMP_Text>(true),
+            _packNameText = Text(update, "PackName"),
+            _contentPathInput = Add<TMP_InputField>(Child(update, "Folder")),
+            _infoText = Text(update, "Info"),
+            _uploadButton = Button<MenuButton>(update, "Upload", "Загрузить", updateMenu.Upload)
+        });
+        Set(updateListMenu, new { _optionsMenu = _options, _updateClipPackMenu = updateMenu });
+        Set(_options, new { _updateClipPackMenu = updateMenu });
+    }
+
+    // Nine pack toggles, then Next, Back, the empty state's back button and header, and, where a
+    // label is given, the button that views the workshop.
+    private static object PackPage(GameObject page, Action nextPage, string viewWorkshop)
+    {
+        MenuButtonToggle last = null;
+        for (int i = 1; i <= 9; i++)
+            last = Button<MenuButtonToggle>(page, "Pack" + i, "");
+        return new
+        {
+            _headerText = page.GetComponentInChildren<TMP_Text>(true),
+            _lastToggle = last,
+            _nextButton = Button<MenuButton>(page, "Next", "Далее", nextPage).gameObject,
+            _backButton = (RectTransform)Button<MenuButton>(page, "Back", "Назад", Open("TopLevel")).transform,
+            _noClipsBackButton = Button<MenuButton>(page, "NoClipsBack", "Назад", Open("TopLevel")).gameObject,
+            _noPacksHeader = Text(page, "NoPacksHeader", "Наборов клипов нет"),
+            _viewSteamWorkshopButton = viewWorkshop == null ? null : Button<MenuButton>(page, "ViewWorkshop", viewWorkshop).gameObject
+        };
     }
 
     // The pause menu's copy greys out what cannot change mid-game; its buttons still point at the
