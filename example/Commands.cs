@@ -254,7 +254,7 @@ public class Commands
             if (c is AudioSource audio && audio.isPlaying)
                 line.Append($" playing {audio.clip.name}" + (audio.volume < 1f ? $" volume {audio.volume:0.##}" : ""));
             if (c is VideoPlayer video)
-                line.Append(video.isPlaying ? $" video {video.url} frame {video.frame}" : " video stopped");
+                line.Append(video.isPlaying ? $" video {System.IO.Path.GetFileName(video.url)} frame {video.frame}" : " video stopped");
             if (c is PostProcessVolume volume)
                 foreach (var setting in volume.profile.settings)
                     line.Append($" {setting.GetType().Name}(" + string.Join(", ", setting.GetType().GetFields().Select(f => f.Name + " " + Format(f.GetValue(setting)))) + ")");

@@ -28,6 +28,7 @@ public static class Scene
         BuildAudio();
         BuildOptions();
         BuildPause();
+        BuildIntro();
         // Inactive: set its text, then switch it on.
         Add<CensorshipTest>(Root("Censorship", false));
         foreach (var root in _roots)
@@ -102,6 +103,31 @@ public static class Scene
         var pauseMenu = Root("PauseMenu", false);
         TopLevel(pauseMenu, true);
         Add<LocalPlayWebPauseGame>(Root("Pause"), new { _pauseMenu = pauseMenu });
+    }
+
+    // The intro video, the film grain (with an inactive second copy), and what starting a game uses.
+    private static void BuildIntro()
+    {
+        Add<VideoPlayerHolder>(Root("VideoPlayers"));
+        var intro = Root("Intro");
+        var gameIntro = Add<GameIntro>(intro, new { _videoPlaybackTarget = Add<RawImage>(Child(intro, "Target")) });
+        foreach (var (name, active) in new[] { ("FilmGrain", true), ("FilmGrain2", false) })
+        {
+            var grain = Root(name, active);
+            var canvas = Add<Canvas>(Child(grain, "Canvas"));
+            Add<FilmGrainAnimation>(grain, new { _videoPlaybackTarget = Add<RawImage>(Child(canvas.gameObject, "Target")) });
+        }
+        var music = Root("JoinMusic");
+        Add<JoinGameMusic>(music, new { _music = Music(music, "Music", "JoinGame"), _drumAndBass = Music(music, "DrumAndBass", "JoinGameDrumAndBass") });
+        Add<LocalPlayWebGameManager>(Root("GameManager"));
+        var players = Root("PlayerList");
+        Add<LocalPlayWebPlayerList>(players, new { _playerNames = Text(players, "Names", "Аня\nБорис") });
+        Add<LocalPlayWebMenu>(Root("LocalPlayMenu"), new { _gameIntro = gameIntro, _optionsMenu = _options });
+    }
+
+    private static AudioSource Music(GameObject parent, string name, string clip)
+    {
+        return Add<AudioSource>(Child(parent, name), new { clip = Clip(clip, 60f), loop = true });
     }
 
     // The options menu with its pages; the top level is the one open at first.
