@@ -5,6 +5,7 @@ using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.UI;
 
 /// <summary>
@@ -29,6 +30,7 @@ public static class Scene
         BuildOptions();
         BuildPause();
         BuildIntro();
+        BuildCredits();
         // Inactive: set its text, then switch it on.
         Add<CensorshipTest>(Root("Censorship", false));
         foreach (var root in _roots)
@@ -128,6 +130,43 @@ public static class Scene
     private static AudioSource Music(GameObject parent, string name, string clip)
     {
         return Add<AudioSource>(Child(parent, name), new { clip = Clip(clip, 60f), loop = true });
+    }
+
+    // The music and post-processing first, so that the credits' OnDisable finds them while the
+    // scene is taken down.
+    private static void BuildCredits()
+    {
+        var music = Root("CreditsMusic");
+        Add<CreditsMusic>(music, new { _music = Music(music, "Music", "Credits") });
+        var profile = new PostProcessProfile();
+        profile.settings.AddRange(new PostProcessEffectSettings[] { new ColorGrading { saturation = { value = -100f } }, new Vignette(), new Grain() });
+        var camera = Root("PostProcessing");
+        Add<WtdPostProcessingCamera>(camera, new { _volume = Add<PostProcessVolume>(camera, new { profile }) });
+
+        // The pages and the countdown sit beside the holder, not in it: the holder is switched off
+        // in Awake before the pages collect their texts, and an inactive page would find none.
+        var credits = Root("Credits");
+        var holder = Child(credits, "Holder");
+        var background = Add<Image>(Child(holder, "Background"));
+        var frame = Add<Image>(Child(holder, "Frame"));
+        var pages = Child(credits, "Pages");
+        var cast = Child(pages, "Cast");
+        var castPage = Add<CreditsCast>(cast, new { _namesText = Text(cast, "Names"), _rolesText = Text(cast, "Roles"), _dotLengthHelper = Text(cast, "Dots", ".") });
+        foreach (var (name, text) in new[] { ("Page2", "Сценарий: все вы"), ("Page3", "Спасибо за игру!") })
+            Text(Child(pages, name), "Text", text).transform.parent.gameObject.AddComponent<CreditsPage>();
+        var countdown = Child(credits, "Countdown");
+        countdown.SetActive(false);
+        Add<TMP_Text>(countdown, new { text = "Следующая игра через" });
+        Add<CreditsUi>(credits, new
+        {
+            _uiHolder = holder,
+            _background = background,
+            _backgroundFrame = frame,
+            _cast = castPage,
+            _pagesHolder = pages,
+            _nextGameCountdownHolder = countdown,
+            _countdownText = Text(countdown, "Number")
+        });
     }
 
     // The options menu with its pages; the top level is the one open at first.
