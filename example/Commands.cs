@@ -40,8 +40,9 @@ public class Commands
                 Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
             else if (words[0] == "show")
             {
+                var shown = Find(words[1]);
                 Console.WriteLine($"(time {Time.unscaledTime:0.###} s, timeScale {Time.timeScale})");
-                Show(Find(words[1]), 0);
+                Show(shown, 0);
             }
             else if (words.Count < 2)
                 throw new ArgumentException("expected: <object path> <member> [args...]");
