@@ -152,7 +152,6 @@ namespace UnityEngine
 
         public Transform parent { get => _parent; set => SetParent(value); }
         public int childCount => Children.Count;
-        public Transform GetChild(int index) => Children[index];
 
         public void SetParent(Transform newParent)
         {
@@ -199,8 +198,6 @@ namespace UnityEngine
                     Engine.Sleep(this, false);
             }
         }
-
-        public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
 
         // What the engine moves on each frame for this component (audio, video), in unscaled time.
         internal virtual void EngineTick(float unscaledDeltaTime) { }
