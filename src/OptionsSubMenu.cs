@@ -23,7 +23,7 @@ public class OptionsSubMenu : MonoBehaviour
 
     public virtual void PrepareForOpening(int selected = 0)
     {
-        _menuGroup.StoreButtons(true);
+        _menuGroup.StoreButtons(false);
         _menuGroup.UpdateSelected(selected);
     }
 }
