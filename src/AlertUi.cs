@@ -159,6 +159,7 @@ public class AlertUi : MonoBehaviour
         _alertText.text = GetBodyMessage(type);
         UpdateDisplayedButtonGroup(type);
 
+        StopAllCoroutines();
         StartCoroutine(OpenRoutine());
         CheckNeedPause();
     }
@@ -221,9 +222,9 @@ public class AlertUi : MonoBehaviour
         if (_currentAlertType == AlertType.ProfileSignedOut)
             return;
 
-        _onConfirm?.Invoke();
-
         Close();
+
+        _onConfirm?.Invoke();
     }
 
     public void YesButtonClicked()
@@ -249,6 +250,7 @@ public class AlertUi : MonoBehaviour
         AudioManager.Instance.PlayUiSfx(AudioManager.UiSfx.MenuSelect);
         _isOpen = false;
         _canConfirm = false;
+        StopAllCoroutines();
         // Pausing alerts disappear at once with no slide-out and return before the type is reset.
         if (CurrentAlertPausesGame())
         {

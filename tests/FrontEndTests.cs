@@ -70,6 +70,41 @@ public class AlertTests : SceneTest
     }
 
     [Fact]
+    public void OpeningOrClosingMidSlideStopsTheEarlierSlide()
+    {
+        Open(CouldNotConnect);
+        Wait(0.4f);
+        _alert.Confirmed();
+        Wait(0.1f);
+        Open(Disconnected);
+        Wait(0.4f);
+        Assert.True(Active("Alert/Ui"));
+        Assert.Equal(0f, PanelY);
+
+        _alert.Close();
+        Open(CouldNotConnect);
+        Wait(0.1f);
+        _alert.Close();
+        Wait(0.4f);
+        Open(Disconnected);
+        _alert.Confirmed();
+        Assert.Equal(1, _confirms);
+    }
+
+    [Fact]
+    public void ConfirmCallbackCanOpenAnotherAlert()
+    {
+        _alert.Open(CouldNotConnect, () => Open(Disconnected));
+        Wait(0.4f);
+        _alert.Confirmed();
+        Wait(0.4f);
+        Assert.True(Active("Alert/Ui"));
+        Assert.Equal("Отключено!", Get<TMP_Text>("Alert/Ui/Panel/Header").text);
+        _alert.Confirmed();
+        Assert.Equal(1, _confirms);
+    }
+
+    [Fact]
     public void PausingAlertIgnoresConfirmAndVanishesOnClose()
     {
         Open(ProfileSignedOut);
