@@ -59,9 +59,9 @@ public class OptionsMenuGameplay : OptionsSubMenu
         // to int and used as the selected index.
         List<(object, string)> options = new List<(object, string)>
         {
-            ((object)ProfanityFilterType.None, "НЕТ"),
-            ((object)ProfanityFilterType.Moderate, "СРЕД."),
-            ((object)ProfanityFilterType.Strict, "ВСЁ")
+            (ProfanityFilterType.None, "НЕТ"),
+            (ProfanityFilterType.Moderate, "СРЕД."),
+            (ProfanityFilterType.Strict, "ВСЁ")
         };
         _badWordFilterToggle.SetOptions(options, (int)settings.profanityFilterType);
         _negativeAnnouncerVo.SetValue(settings.negativeVo);
