@@ -10,7 +10,7 @@ public class JoinGameMusic : Singleton<JoinGameMusic>
     [SerializeField]
     private AudioSource _drumAndBass;
 
-    public void TransitionToDrumAndBase()
+    public void TransitionToDrumAndBass()
     {
         _drumAndBass.volume = 1f;
         _drumAndBass.Play();

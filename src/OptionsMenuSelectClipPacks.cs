@@ -48,7 +48,7 @@ public class OptionsMenuSelectClipPacks : OptionsSubMenu
         // tick slot 0.
         CheckAllDisabled();
         
-        var installed = SteamWorkshopManager.Instance.GetInstalledWorkshipItems();
+        var installed = SteamWorkshopManager.Instance.GetInstalledWorkshopItems();
         _nextButton.gameObject.SetActive(false);
         _backButton.gameObject.SetActive(false);
         _noClipsBackButton.gameObject.SetActive(false);
@@ -117,7 +117,7 @@ public class OptionsMenuSelectClipPacks : OptionsSubMenu
     /// </summary>
     private void CheckAllDisabled()
     {
-        var installed = SteamWorkshopManager.Instance.GetInstalledWorkshipItems();
+        var installed = SteamWorkshopManager.Instance.GetInstalledWorkshopItems();
         var disabled = true;
         for (int i = 0; i < installed.Count; i++)
         {

@@ -142,7 +142,7 @@ public class OptionsMenuStreaming : OptionsSubMenu
             _optionsMenu.enabled = false;
             _menuGroup.enabled = false;
             enabled = false;
-            _twitchIntegrationModal.Display(OnTwitchModelClosing, OnTwitchModalClosed);
+            _twitchIntegrationModal.Display(OnTwitchModalClosing, OnTwitchModalClosed);
         }
 
         // Runs straight away as well, because turning the option off opens no modal.
@@ -159,13 +159,13 @@ public class OptionsMenuStreaming : OptionsSubMenu
             enabled = false;
             // Reuses the integration callbacks, so closing the moderation modal also refreshes the
             // layout and unlocks input.
-            _moderationModal.Display(OnTwitchModelClosing, OnTwitchModalClosed);
+            _moderationModal.Display(OnTwitchModalClosing, OnTwitchModalClosed);
         }
 
         UpdateAvailableOptions();
     }
 
-    private void OnTwitchModelClosing()
+    private void OnTwitchModalClosing()
     {
         UpdateAvailableOptions();
     }

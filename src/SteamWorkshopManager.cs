@@ -24,7 +24,7 @@ public class SteamWorkshopManager : Singleton<SteamWorkshopManager>
     /// <summary>
     /// The subscribed items whose content is on this machine.
     /// </summary>
-    public List<SteamUGCDetails_t> GetInstalledWorkshipItems()
+    public List<SteamUGCDetails_t> GetInstalledWorkshopItems()
     {
         return QueryUserItems(EUserUGCList.k_EUserUGCList_Subscribed).FindAll(item => (SteamUGC.GetItemState(item.m_nPublishedFileId) & (uint)EItemState.k_EItemStateInstalled) != 0);
     }
